@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class KusamushiriScene
 {
-    public const float FrameTime = 1f / 60f;
+    const float FrameTime = 1f / 60f;
 
     // このシーンのオブジェクト(非表示のものも)
     public static List<GameObject> All = new List<GameObject>();
@@ -71,8 +71,6 @@ public static class KusamushiriScene
         Components.Add(component);
         return component;
     }
-
-    static T Get<T>() => (T)(object)Components.Find(component => component is T);
 
     static void Click(GameObject obj, Action call) => Add<Button>(obj).onClick.AddListener(call);
 
