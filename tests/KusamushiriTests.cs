@@ -167,6 +167,14 @@ public class KusamushiriTests
         Play("send ActionInView SetPosition");
         Assert.Equal(0f, X("ActionInView"));
         Assert.True(Obj("ActionInView").GetComponent<BoxCollider2D>().enabled);
+
+        // 原点にない親の下でも元のローカル位置へ
+        GameObject ParentObj = new GameObject("Parent");
+        ParentObj.transform.position = new Vector3(2f, 0f, 0f);
+        Obj("ActionInView").transform.SetParent(ParentObj.transform);
+        Obj("ActionInView").transform.localPosition = new Vector3(3f, 5f, 0f);
+        Play("send ActionInView SetPosition");
+        Assert.Equal(0f, X("ActionInView"));
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class ActionInViewManager : MonoBehaviour
     /// </summary>
     public void SetPosition()
     {
-        transform.position = new Vector3(defLocalPositionX, transform.position.y, transform.position.z);
+        transform.localPosition = new Vector3(defLocalPositionX, transform.localPosition.y, transform.localPosition.z);
         BoxCollider2D.enabled = true;
     }
 }
