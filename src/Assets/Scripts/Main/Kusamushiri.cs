@@ -378,7 +378,7 @@ public class Kusamushiri : StageManager
                     ItemsManager.SetItem(new int[] { ItemNum });
                 }
             }
-            else if (ActionNum == GIRL_SIT_SNAKE)
+            else if (ActionNum == 10)
             {
                 UtilTouch.isEnabled = false;
                 if (isFusumLeftMoved)
@@ -569,7 +569,7 @@ public class Kusamushiri : StageManager
                     });
                 });
             }
-            else if (ActionNum == GIRL_GYAA && AttachedIndex == 1)
+            else if (ActionNum == 11 && AttachedIndex == 1)
             {
                 if (isBlueTowelOnRed)
                 {
@@ -598,7 +598,7 @@ public class Kusamushiri : StageManager
                     PlaySound.Play(DosaSound);
                 }
             }
-            else if (ActionNum == GIRL_GYAA && AttachedIndex == 3)
+            else if (ActionNum == 11 && AttachedIndex == 3)
             {
                 GameObject HaveItem = ItemsObj.transform.Find("HaveItem" + HaveItemNum).gameObject;
                 int ItemNum = 1;
@@ -609,7 +609,7 @@ public class Kusamushiri : StageManager
                 isRedTowelGet = false;
                 PlaySound.Play(DosaSound);
             }
-            else if (ActionNum == GIRL_GYAA && AttachedIndex == 2)
+            else if (ActionNum == 11 && AttachedIndex == 2)
             {
                 GameObject HaveItem = ItemsObj.transform.Find("HaveItem" + HaveItemNum).gameObject;
                 int ItemNum = 1;
