@@ -80,7 +80,7 @@ public class Kusamushiri : StageManager
 
     private float fusumaLeftMovedPosX = 4.876f;
     private float fusumaLeftDefPosX;
-    private bool isFusumLeftMoved = false;
+    private bool isFusumaLeftMoved = false;
 
     private bool isMonohoshiZaoGet = false;
     private bool isRedTowelGet = false;
@@ -141,7 +141,7 @@ public class Kusamushiri : StageManager
     [SerializeField]
     AudioClip NyaaSound;
 
-    private int pulugCount;
+    private int unplugCount;
     private int[] currentArray;
     int[] p4 = { 5, 100, 6, 7, 8 };
     int[] p5 = { 4, 100, 6, 7, 8 };
@@ -269,15 +269,15 @@ public class Kusamushiri : StageManager
         if (ActionNum == 100)
         {
             gameObject.transform.DOMove(new Vector2(-7.2f, 0f), 1f).OnComplete(() => {
-                pulugCount++;
-                KusaAllUnplug(pulugCount);
+                unplugCount++;
+                KusaAllUnplug(unplugCount);
             });
         }
         else if (ActionNum == 101)
         {
             gameObject.transform.DOMove(new Vector2(0f, 0f), 1f).OnComplete(() => {
-                pulugCount++;
-                KusaAllUnplug(pulugCount);
+                unplugCount++;
+                KusaAllUnplug(unplugCount);
             });
         }
         else
@@ -330,8 +330,8 @@ public class Kusamushiri : StageManager
                         GirlAnimator.SetInteger("type", GIRL_NUKETA);
                     }
                     DOTween.Sequence().AppendInterval(0.6f).AppendCallback(() => {
-                        pulugCount++;
-                        if (pulugCount >= currentArray.Length)
+                        unplugCount++;
+                        if (unplugCount >= currentArray.Length)
                         {
                             GirlAnimator.SetInteger("type", GIRL_BANZAI);
                             DOTween.Sequence().AppendInterval(1f).AppendCallback(() =>
@@ -341,7 +341,7 @@ public class Kusamushiri : StageManager
                         }
                         else
                         {
-                            KusaAllUnplug(pulugCount);
+                            KusaAllUnplug(unplugCount);
                         }
                     });
                     PlaySound.Play(SuponSound);
@@ -381,16 +381,16 @@ public class Kusamushiri : StageManager
             else if (ActionNum == 10)
             {
                 UtilTouch.isEnabled = false;
-                if (isFusumLeftMoved)
+                if (isFusumaLeftMoved)
                 {
-                    isFusumLeftMoved = false;
+                    isFusumaLeftMoved = false;
                     Action10_NokisakiFusumaLeftObj.transform.DOLocalMoveX(fusumaLeftDefPosX, 0.5f).OnComplete(() => {
                         UtilTouch.isEnabled = true;
                     });
                 }
                 else
                 {
-                    isFusumLeftMoved = true;
+                    isFusumaLeftMoved = true;
                     Action10_NokisakiFusumaLeftObj.transform.DOLocalMoveX(fusumaLeftMovedPosX, 0.5f).OnComplete(() => {
                         UtilTouch.isEnabled = true;
                     });
